@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="movies_Planet.MvcApplication" Language="C#" %>
