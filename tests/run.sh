@@ -4,8 +4,9 @@ cd "$(dirname "$0")/.."
 dotnet build src -nologo -v q || exit 1
 su postgres -c "psql -q -v ON_ERROR_STOP=1" < db/movies.sql || exit 1
 sql() { PGPASSWORD=movies psql -h localhost -U movies movies -qtAc "$1"; }
+jar=$(mktemp); curl() { command curl -b $jar -c $jar "$@"; }
 setsid bash start.sh > /tmp/movies_Planet.log 2>&1 & site=$!
-trap 'kill -- -$site; rm -f src/Images/t-poster.png src/Upcoming/t-poster.png' EXIT
+trap 'kill -- -$site; rm -f src/Images/*t-poster.png src/Upcoming/*t-poster.png $jar' EXIT
 u=http://127.0.0.1:8080
 for i in $(seq 120); do curl -sfo /dev/null $u/Admin && break; sleep 1; done
 passed=0 failed=0
@@ -31,21 +32,24 @@ check "Upcomingdetail shows the upcoming movie" 'has Home/Upcomingdetail/1 "Bo K
 check "the tickets page opens" 'has Home/tickets "<h1>Tickets</h1>"'
 check "the Login page holds the login form" 'has Home/Login "form method=\"post\" action=\"/Admin/check\""'
 
-printf poster > /tmp/t-poster.png
+printf poster > /tmp/t-poster.png; printf other > /tmp/t.txt
 f="-F Type=2D -F timing=01:45:00 -F Cast=Ann -F genre=Drama -F language=English -F RelaseDate=2026-11-02 -F synopsis=Red"
 movies() { sql 'SELECT count(*) FROM "Movies"'; }
-check "adding a movie with a poster puts it on the Dashboard and serves the poster" \
+check "adding a movie with a poster puts it on the Dashboard and serves the poster, which a same-named one leaves alone" \
   'curl -s $f -F Director=Jo -F "mName=Red Sky" -F file=@/tmp/t-poster.png $u/Admin/saveItem && has Admin/Dashboard "Red Sky" &&
-   [ -f src/Images/t-poster.png ] && [ "$(curl -s $u/Images/t-poster.png)" = poster ]'
-check "posting a movie without a file adds nothing" \
-  'n=$(movies); curl -s $f -F Director=Jo -F mName=Bare $u/Admin/saveItem; [ "$(movies)" = "$n" ]'
+   curl -s $f -F Director=Jo -F mName=Blue -F "file=@/tmp/t.txt;filename=t-poster.png" $u/Admin/saveItem &&
+   [ "$(curl -s $u/Images/$(sql "SELECT \"ImgURL\" FROM \"Movies\" WHERE \"Name\" = '"'Red Sky'"'"))" = poster ]'
+check "posting a movie without a file, or with a text file, adds nothing" \
+  'n=$(movies); curl -s $f -F Director=Jo -F mName=Bare $u/Admin/saveItem; curl -s $f -F Director=Jo -F mName=Txt -F file=@/tmp/t.txt $u/Admin/saveItem
+   [ "$(movies)" = "$n" ]'
 check "adding an upcoming movie puts it on the upcoming page" \
   'curl -s $f -F Director=Jo -F mName=Comet -F file=@/tmp/t-poster.png $u/Admin/saveUpcoming &&
-   has Home/UpcomingMovies "src=\"/Upcoming/t-poster.png\".*>Comet" && [ -f src/Upcoming/t-poster.png ]'
+   has Home/UpcomingMovies "src=\"/Upcoming/[0-9a-f]*_t-poster.png\".*>Comet" && [ -f src/Upcoming/*_t-poster.png ]'
 check "updating a movie changes its detail page" \
   'curl -s $f -F mName=Zeta -F "Director=Mo Chan" $u/Admin/SaveUpdate/1 && has Home/detail/1 "Director: Mo Chan"'
 check "updating an upcoming movie changes its detail page" \
   'curl -s $f -F mName=Nova -F "Director=Vi Tran" $u/Admin/SaveUpdateUpcoming/1 && has Home/Upcomingdetail/1 "Director: Vi Tran"'
+check "admin actions without the login change nothing" 'command curl -s $u/Admin/SaveDelete/1; has Home/movies "detail/1\""'
 check "deleting a movie takes it off the movies page" 'curl -s $u/Admin/SaveDelete/1 && ! has Home/movies "detail/1\""'
 check "deleting an upcoming movie takes it off the upcoming page" \
   'curl -s $u/Admin/SaveDeleteUp/1 && ! has Home/UpcomingMovies "Upcomingdetail/1\""'

@@ -5,9 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Security;
 
 namespace movies_Planet.Controllers
 {
+    [Authorize]
     public class AdminController : Controller
     {
         private moviesEntities2 cx = new moviesEntities2();
@@ -19,20 +21,21 @@ namespace movies_Planet.Controllers
                            select x;
             return View(allMovie.ToList());
         }
+        [AllowAnonymous]
         public ActionResult Index()
         {
             return View();
         }
-        [HttpPost]
+        [HttpPost, AllowAnonymous]
         public ActionResult check(){
             Session["sname"] = Request["name"];
-            Session["spwd"] = Request["pwd"];
             var name = Request["name"];
             var pass = Request["pwd"];
             var check = cx.admin.Where(x => x.name == name && x.password == pass).FirstOrDefault();
 
             if (check != null)
             {
+                FormsAuthentication.SetAuthCookie(name, false);
                 var allmovies = cx.Movies.ToList();
                 return RedirectToAction("Dashboard",allmovies);
 
@@ -63,9 +66,9 @@ namespace movies_Planet.Controllers
 
         public ActionResult saveItem(HttpPostedFileBase file)
         {
-             if (file != null)
+             if (file != null && IsImage(file.FileName))
                  { 
-                string pic = System.IO.Path.GetFileName(file.FileName);
+                string pic = Guid.NewGuid().ToString("N") + "_" + System.IO.Path.GetFileName(file.FileName);
                 string path = Server.MapPath("~/Images/" + pic);
                 // file is uploaded
                 file.SaveAs(path);
@@ -93,9 +96,9 @@ namespace movies_Planet.Controllers
         }
        public ActionResult saveUpcoming(HttpPostedFileBase file)
         {
-             if (file != null)
+             if (file != null && IsImage(file.FileName))
             {
-            string pic = System.IO.Path.GetFileName(file.FileName);
+            string pic = Guid.NewGuid().ToString("N") + "_" + System.IO.Path.GetFileName(file.FileName);
             string path = Server.MapPath("~/Upcoming/" + pic);
             // file is uploaded
                     file.SaveAs(path);
@@ -254,7 +257,7 @@ namespace movies_Planet.Controllers
 
         {
             var mov = cx.Movies.Find(id);
-            cx.Movies.Remove(mov);
+            if (mov != null) cx.Movies.Remove(mov);
 
             cx.SaveChanges();
             var allMovie = cx.Movies.ToList();
@@ -265,11 +268,23 @@ namespace movies_Planet.Controllers
 
         {
             var mov = cx.Upcomings.Find(id);
-            cx.Upcomings.Remove(mov);
+            if (mov != null) cx.Upcomings.Remove(mov);
 
             cx.SaveChanges();
             var allMovie = cx.Movies.ToList();
             return RedirectToAction("DeleteUpcoming", allMovie);
+        }
+
+        private static bool IsImage(string fileName)
+        {
+            var ext = Path.GetExtension(fileName).ToLowerInvariant();
+            return ext == ".jpg" || ext == ".jpeg" || ext == ".png" || ext == ".gif";
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) cx.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

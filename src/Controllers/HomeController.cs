@@ -62,5 +62,11 @@ namespace movies_Planet.Controllers
     {
             return View();
      }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) cx.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
